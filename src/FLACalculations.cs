@@ -508,7 +508,7 @@ namespace FLACalculator
                     prvAccuSecond++;
                     // Seconds skipped entirely by one long frame get 0.1. This keeps them
                     // positive, so ComputeAverageFrameRate does not stop at them.
-                    for (; accuSecond - prvAccuSecond > 1; prvAccuSecond++)
+                    for (; accuSecond - prvAccuSecond > 0; prvAccuSecond++)
                     {
                         latencyRecords[prvAccuSecond].FrameRate = 0.1;
                     }
@@ -937,8 +937,7 @@ namespace FLACalculator
             latencyRecords = new List<LatencyRecord>();
 
             string[] items;
-            // Frame numbering starts at 2 in this format.
-            int frameNumber = 2;
+            int frameNumber = 1;
             double time = 0, totalTime = 0;
             var firstLine = true;
             var secondLine = true;
@@ -954,9 +953,15 @@ namespace FLACalculator
                     {
                         items = line.Split(',');
                         toolName = items[0];
-                        // Must be "True" or "False". This parse is outside the try, so a bad value
-                        // throws out of the import.
-                        ma3f = Boolean.Parse(items[1]);
+                        // Must be "True" or "False". A bad value comes back as the import error.
+                        try
+                        {
+                            ma3f = Boolean.Parse(items[1]);
+                        }
+                        catch (Exception err)
+                        {
+                            return err.Message + "Error line #2\r\n";
+                        }
                         secondLine = false;
                     }
                     else
