@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using FLACalculator.Classes;
 using FLACalculator.Properties;
 using Microsoft.Win32;
 using WeifenLuo.WinFormsUI.Docking;
@@ -38,6 +37,7 @@ namespace FLACalculator
         public Form1()
         {
             InitializeComponent();
+            dockPanelMain.Theme = new VS2005Theme();
         }
 
         #endregion
@@ -618,6 +618,33 @@ namespace FLACalculator
             {
                 _chartComparableFrameRate.Close();
             }
+        }
+
+        private void saveAllChartsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var fbd = new FolderBrowserDialog())
+            {
+                fbd.Description = "Every open chart is saved into this folder as a PNG image.";
+                if (fbd.ShowDialog(this) == DialogResult.OK)
+                {
+                    SaveAllCharts(fbd.SelectedPath);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Saves each open chart as a PNG named after its CHART_FILE_NAME. Closed charts are skipped.
+        /// </summary>
+        public void SaveAllCharts(string folder)
+        {
+            Global.SaveChart(_chartFrameTime, folder, frmChartFrameTime.CHART_FILE_NAME);
+            Global.SaveChart(_chartFrameRateProcess, folder, frmChartFrameRateProcess.CHART_FILE_NAME);
+            Global.SaveChart(_chartFrameRate, folder, frmChartFrameRate.CHART_FILE_NAME);
+            Global.SaveChart(_chartFrameRateMinMax, folder, frmChartFrameRateMinMax.CHART_FILE_NAME);
+            Global.SaveChart(_chartVarStut, folder, frmChartVarStut.CHART_FILE_NAME);
+            Global.SaveChart(_chartPercentile, folder, frmChartPercentile.CHART_FILE_NAME);
+            Global.SaveChart(_chartTimeSpent, folder, frmChartTimeSpent.CHART_FILE_NAME);
+            Global.SaveChart(_chartComparableFrameRate, folder, frmChartComparableFrameRate.CHART_FILE_NAME);
         }
 
         private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
