@@ -1,0 +1,126 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using FLACalculator.Properties;
+using Xunit;
+
+namespace FLACalculator.Tests
+{
+    public class MainWindowTests
+    {
+        static readonly FLACalculations Log = Logs.Import("Frame,Time (ms)\n1,10\n2,20\n").Result;
+
+        [Fact]
+        public void NewLogIsDisabledAtMaxLogsAndClosingATabRemovesItsTest()
+        {
+            Settings.Default.MaxLogs = 2;
+            try
+            {
+                using (Form1 form1 = Ui.ShowForm1())
+                {
+                    var newLog = Ui.Get<ToolStripButton>(form1, "addLogToolStripButton");
+                    frmTest first = Ui.Dock(form1, 1, "First", Log, Color.Red);
+                    Assert.True(newLog.Enabled);
+                    Ui.Dock(form1, 2, "Second", Log, Color.Blue);
+                    Assert.False(newLog.Enabled);
+
+                    first.Close();
+                    Assert.Null(form1.GetFrmTestByIdTest(1));
+                    Assert.NotNull(form1.GetFrmTestByIdTest(2));
+                    Assert.True(newLog.Enabled);
+                }
+            }
+            finally
+            {
+                Settings.Default.Reload();
+            }
+        }
+
+        [Fact]
+        public void LayoutPositionIsReadBackAndEmptyOrMalformedIsNoLayout()
+        {
+            Point pos;
+            Size size;
+            try
+            {
+                Settings.Default.Form1Pos = "100,50,800,600";
+                Assert.True(Global.GetWndPosition("Form1Pos", out pos, out size));
+                Assert.Equal(new Point(100, 50), pos);
+                Assert.Equal(new Size(800, 600), size);
+                Assert.True(Global.IsFormInLayout("Form1Pos"));
+
+                foreach (string malformed in new[] { "100,50,800", "100,50,800,600,1", "100,fifty,800,600" })
+                {
+                    Settings.Default.Form1Pos = malformed;
+                    Assert.False(Global.GetWndPosition("Form1Pos", out pos, out size));
+                }
+                Settings.Default.Form1Pos = "";
+                Assert.False(Global.GetWndPosition("Form1Pos", out pos, out size));
+                Assert.False(Global.IsFormInLayout("Form1Pos"));
+            }
+            finally
+            {
+                Settings.Default.Reload();
+            }
+        }
+
+        static bool Listening(int port)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", port))
+                    return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        [Fact]
+        public void NewerVersionOnTheVendorSiteOpensTheDialogWithItsNotes()
+        {
+            string site = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/vendor-site"));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = Process.Start(new ProcessStartInfo("python3", "server.py " + port) { WorkingDirectory = site, UseShellExecute = false, RedirectStandardError = true });
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            try
+            {
+                string notes = null, link = null;
+                Ui.Answer<frmNewVersionAvailable>(1, dialog =>
+                {
+                    notes = dialog.whatNewsTextBox.Text;
+                    link = (string)dialog.downloadLinkLabel.Tag;
+                    return DialogResult.Cancel;
+                });
+                for (var watch = Stopwatch.StartNew(); !Listening(port) && watch.Elapsed.TotalSeconds < 10; Thread.Sleep(50)) { }
+                // The program gets the answer on its own thread through the forms' queue.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                using (Ui.ShowForm1())
+                {
+                    for (var watch = Stopwatch.StartNew(); notes == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(20))
+                        Application.DoEvents();
+                }
+
+                string[] lines = File.ReadAllLines(Path.Combine(site, "Windows/FLACalculator2/download/versionFLAC.txt"));
+                Assert.Equal(lines[1], link);
+                Assert.StartsWith(lines[2] + Environment.NewLine + lines[3], notes);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(null);
+                WebRequest.DefaultWebProxy = proxy;
+                server.Kill();
+            }
+        }
+    }
+}
