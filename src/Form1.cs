@@ -38,6 +38,9 @@ namespace FLACalculator
         {
             InitializeComponent();
             dockPanelMain.Theme = new VS2005Theme();
+            // Mono leaves the text boxes hosted in the toolbar one pixel wide.
+            title1ToolStripTextBox.TextBox.Size = title1ToolStripTextBox.Size;
+            title2ToolStripTextBox.TextBox.Size = title2ToolStripTextBox.Size;
         }
 
         #endregion

@@ -187,12 +187,19 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     PointPairList list = new PointPairList();
                     foreach (double x in xs) {
                         DataPoint p;
-                        double v = byX.TryGetValue(x, out p) && colourOf(p) == colour ? p.YValues[0] : PointPair.Missing;
+                        // A stack adds every bar item at one index, so a gap there counts as 0.
+                        double v = byX.TryGetValue(x, out p) && colourOf(p) == colour ? p.YValues[0] : stacked ? 0 : PointPair.Missing;
                         list.Add(horizontal ? new PointPair(v, x + offset) : new PointPair(x + offset, v));
                     }
                     AddBar(pane, labelled ? LegendLabel(s) : "", list, colour, labelled && s.IsVisibleInLegend);
                 }
-                if (!labelled) AddBar(pane, LegendLabel(s), new PointPairList(), seriesColour, s.IsVisibleInLegend);
+                if (!labelled) {
+                    // Only for the legend; a stack reads every bar item at each index.
+                    PointPairList empty = new PointPairList();
+                    double none = stacked ? 0 : PointPair.Missing;
+                    foreach (double x in xs) empty.Add(horizontal ? new PointPair(none, x) : new PointPair(x, none));
+                    AddBar(pane, LegendLabel(s), empty, seriesColour, s.IsVisibleInLegend);
+                }
                 AddValueLabels(pane, s, byX, stackTop, offset, horizontal, stacked);
             }
         }

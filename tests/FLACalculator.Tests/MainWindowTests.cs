@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -69,6 +70,21 @@ namespace FLACalculator.Tests
             }
         }
 
+        class QueueContext : SynchronizationContext
+        {
+            readonly BlockingCollection<Action> posted;
+
+            public QueueContext(BlockingCollection<Action> posted)
+            {
+                this.posted = posted;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                posted.Add(() => d(state));
+            }
+        }
+
         static bool Listening(int port)
         {
             try
@@ -103,12 +119,16 @@ namespace FLACalculator.Tests
                     return DialogResult.Cancel;
                 });
                 for (var watch = Stopwatch.StartNew(); !Listening(port) && watch.Elapsed.TotalSeconds < 10; Thread.Sleep(50)) { }
-                // The program gets the answer on its own thread through the forms' queue.
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // The program gets the answer back on its own thread, as its message loop would
+                // hand it on; Mono's forms context would hand it to the thread of the first form.
+                var posted = new BlockingCollection<Action>();
+                SynchronizationContext.SetSynchronizationContext(new QueueContext(posted));
                 using (Ui.ShowForm1())
                 {
-                    for (var watch = Stopwatch.StartNew(); notes == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(20))
-                        Application.DoEvents();
+                    Action answer;
+                    for (var watch = Stopwatch.StartNew(); notes == null && watch.Elapsed.TotalSeconds < 20; Application.DoEvents())
+                        if (posted.TryTake(out answer, 20))
+                            answer();
                 }
 
                 string[] lines = File.ReadAllLines(Path.Combine(site, "Windows/FLACalculator2/download/versionFLAC.txt"));
