@@ -4,7 +4,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Linq;
@@ -101,7 +100,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             List<Series> bars = series.Where(s => s.ChartType != SeriesChartType.Line).ToList();
             // Bar and StackedBar are horizontal: the framework's AxisX (categories) is then
             // ZedGraph's Y axis and AxisY (values) its X axis.
-            bool horizontal = bars.Any(s => s.ChartType != SeriesChartType.Column);
+            bool horizontal = bars.Count > 0;
             bool stacked = bars.Any(s => s.ChartType == SeriesChartType.StackedBar);
             ZedGraph.Axis categoryAxis = horizontal ? (ZedGraph.Axis)pane.YAxis : pane.XAxis;
             ZedGraph.Axis valueAxis = horizontal ? (ZedGraph.Axis)pane.XAxis : pane.YAxis;
@@ -117,7 +116,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 line.Line.IsAntiAlias = true;
                 line.Label.IsVisible = s.IsVisibleInLegend;
             }
-            AddBars(pane, bars, horizontal, stacked);
+            AddBars(pane, bars, stacked);
             ApplyLegend(pane);
             return pane;
         }
@@ -159,14 +158,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
         // so that stacking (ZedGraph stacks by point index) adds the values of one X. Side by side
         // series are placed here rather than by ZedGraph's clustering, which would give each
         // colour of a series its own slot: all bars of one X share 0.8 of the X spacing.
-        private void AddBars(GraphPane pane, List<Series> bars, bool horizontal, bool stacked)
+        private void AddBars(GraphPane pane, List<Series> bars, bool stacked)
         {
             if (bars.Count == 0) return;
             double[] xs = bars.SelectMany(s => s.Points).Select(p => p.XValue).Distinct().OrderBy(x => x).ToArray();
             double step = Spacing(xs);
             int slots = stacked ? 1 : bars.Count;
             double barWidth = 0.8 * step / slots;
-            pane.BarSettings.Base = horizontal ? BarBase.Y : BarBase.X;
+            pane.BarSettings.Base = BarBase.Y;
             pane.BarSettings.Type = stacked ? BarType.Stack : BarType.Overlay;
             pane.BarSettings.ClusterScaleWidthAuto = false;
             pane.BarSettings.ClusterScaleWidth = step / slots;
@@ -189,7 +188,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         DataPoint p;
                         // A stack adds every bar item at one index, so a gap there counts as 0.
                         double v = byX.TryGetValue(x, out p) && colourOf(p) == colour ? p.YValues[0] : stacked ? 0 : PointPair.Missing;
-                        list.Add(horizontal ? new PointPair(v, x + offset) : new PointPair(x + offset, v));
+                        list.Add(v, x + offset);
                     }
                     AddBar(pane, labelled ? LegendLabel(s) : "", list, colour, labelled && s.IsVisibleInLegend);
                 }
@@ -197,10 +196,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     // Only for the legend; a stack reads every bar item at each index.
                     PointPairList empty = new PointPairList();
                     double none = stacked ? 0 : PointPair.Missing;
-                    foreach (double x in xs) empty.Add(horizontal ? new PointPair(none, x) : new PointPair(x, none));
+                    foreach (double x in xs) empty.Add(none, x);
                     AddBar(pane, LegendLabel(s), empty, seriesColour, s.IsVisibleInLegend);
                 }
-                AddValueLabels(pane, s, byX, stackTop, offset, horizontal, stacked);
+                AddValueLabels(pane, s, byX, stackTop, offset, stacked);
             }
         }
 
@@ -215,16 +214,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
         // "#VALY{N1}" in Series.Label: each value in that format, inside the end of its bar. The
         // zero-width space keeps the two spaces before it, which pad the text off the bar's end.
         private static void AddValueLabels(GraphPane pane, Series s, Dictionary<double, DataPoint> byX,
-            Dictionary<double, double> stackTop, double offset, bool horizontal, bool stacked)
+            Dictionary<double, double> stackTop, double offset, bool stacked)
         {
             foreach (DataPoint p in byX.Values) {
                 double v = p.YValues[0];
                 double end = stacked ? (stackTop[p.XValue] += v) : v;
                 if (!s.Label.Contains("#VALY")) continue;
                 string text = Regex.Replace(s.Label, @"#VALY(\{([^}]*)\})?", m => v.ToString(m.Groups[2].Value)).Trim();
-                TextObj label = horizontal
-                    ? new TextObj(text + "  \u200B", end, p.XValue + offset, CoordType.AxisXYScale, AlignH.Right, AlignV.Center)
-                    : new TextObj(text, p.XValue + offset, end, CoordType.AxisXYScale, AlignH.Center, AlignV.Top);
+                TextObj label = new TextObj(text + "  \u200B", end, p.XValue + offset, CoordType.AxisXYScale, AlignH.Right, AlignV.Center);
                 Style(label.FontSpec, s.Font, s.LabelForeColor);
                 label.IsClippedToChartRect = true;
                 pane.GraphObjList.Add(label);
@@ -248,8 +245,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 ? new Fill { IsVisible = false } : new Fill(legend.BackColor);
             pane.Legend.Border.IsVisible = legend.BorderDashStyle != ChartDashStyle.NotSet && !legend.BorderColor.IsEmpty;
             pane.Legend.Border.Color = legend.BorderColor;
-            pane.Legend.Border.Style = legend.BorderDashStyle == ChartDashStyle.Dash ? DashStyle.Dash :
-                                       legend.BorderDashStyle == ChartDashStyle.Dot ? DashStyle.Dot : DashStyle.Solid;
         }
 
         // The series' LegendText (or Name); with cell columns, their texts side by side, where

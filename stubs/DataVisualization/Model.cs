@@ -6,9 +6,9 @@ using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum SeriesChartType { Line, Bar, Column, StackedBar }
+    public enum SeriesChartType { Line, Bar, StackedBar }
     public enum IntervalAutoMode { FixedCount, VariableCount }
-    public enum ChartDashStyle { NotSet, Solid, Dash, Dot }
+    public enum ChartDashStyle { NotSet, Solid }
     public enum Docking { Top, Bottom, Left, Right }
     public enum LegendSeparatorStyle { None, Line }
     public enum LegendStyle { Column, Row, Table }
@@ -193,7 +193,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class Series : ChartNamedElement
     {
         private string chartArea = "";
-        private SeriesChartType chartType = SeriesChartType.Column;
+        private SeriesChartType chartType = SeriesChartType.Bar;
         private Font font = new Font("Microsoft Sans Serif", 8F);
         private bool isVisibleInLegend = true;
         private Color labelForeColor = Color.Black;

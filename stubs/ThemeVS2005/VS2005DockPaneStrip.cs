@@ -12,12 +12,6 @@ namespace WeifenLuo.WinFormsUI.Docking
         private const int Gap = 2;          // space before the first tab and between tabs
         private const int Pad = 8;          // horizontal text padding inside a tab
         private const int CloseSize = 13;   // the close mark's square
-        private const int MinTabWidth = 80; // tabs shrink down to this before some are scrolled away
-        private const int ListWidth = 18;   // the "all tabs" button shown when not all tabs fit
-
-        private int _first;             // first tab shown when not all tabs fit
-        private int _hoverClose = -1;   // tab index whose close mark is under the mouse
-        private int _pressedClose = -1; // tab index whose close mark got the mouse down
 
         public VS2005DockPaneStrip(DockPane pane) : base(pane)
         {
@@ -39,17 +33,12 @@ namespace WeifenLuo.WinFormsUI.Docking
         }
 
         /// <summary>
-        /// Tab rectangles in client coordinates (Rectangle.Empty for a tab that is not shown).
-        /// Tabs shrink when space is short; if even that is not enough, the strip scrolls so that the
-        /// active tab is shown, and <paramref name="listButton"/> gets the "all tabs" button.
+        /// Tab rectangles in client coordinates. When the tabs do not fit, they all shrink alike.
         /// </summary>
-        private Rectangle[] LayoutTabs(out Rectangle listButton)
+        private Rectangle[] LayoutTabs()
         {
-            listButton = Rectangle.Empty;
             int count = Tabs.Count;
             Rectangle[] rects = new Rectangle[count];
-            if (count == 0) return rects;
-
             int[] widths = new int[count];
             int total = 0;
             for (int i = 0; i < count; i++)
@@ -59,57 +48,15 @@ namespace WeifenLuo.WinFormsUI.Docking
                 total += widths[i] + Gap;
             }
 
-            int top = IsDocument ? 3 : 0;
-            int height = Math.Max(1, ClientSize.Height - 3);
             int available = ClientSize.Width - Gap;
-            if (total > available)
-            {
-                int shrunk = 0;
-                for (int i = 0; i < count; i++)
-                {
-                    widths[i] = Math.Min(widths[i], Math.Max(MinTabWidth, (int)((long)widths[i] * available / total) - Gap));
-                    shrunk += widths[i] + Gap;
-                }
-                if (shrunk > available)
-                {
-                    available -= ListWidth;
-                    listButton = new Rectangle(ClientSize.Width - ListWidth, top, ListWidth, height);
-                    int active = Tabs.IndexOf(DockPane.ActiveContent);
-                    _first = Math.Max(0, Math.Min(_first, count - 1));
-                    if (active >= 0)
-                    {
-                        if (active < _first) _first = active;
-                        while (_first < active && Span(widths, _first, active) > available) _first++;
-                    }
-                    while (_first > 0 && Span(widths, _first - 1, count - 1) <= available) _first--;
-                }
-                else
-                    _first = 0;
-            }
-            else
-                _first = 0;
-
             int x = Gap;
-            for (int i = _first; i < count; i++)
+            for (int i = 0; i < count; i++)
             {
-                if (i > _first && x + widths[i] > available + Gap) break; // the rest are not shown
-                rects[i] = new Rectangle(x, top, widths[i], height);
-                x += widths[i] + Gap;
+                int width = total > available ? (int)((long)widths[i] * available / total) - Gap : widths[i];
+                rects[i] = new Rectangle(x, IsDocument ? 3 : 0, Math.Max(1, width), Math.Max(1, ClientSize.Height - 3));
+                x += width + Gap;
             }
             return rects;
-        }
-
-        private static int Span(int[] widths, int from, int to)
-        {
-            int sum = 0;
-            for (int i = from; i <= to; i++) sum += widths[i] + Gap;
-            return sum;
-        }
-
-        private Rectangle[] LayoutTabs()
-        {
-            Rectangle ignored;
-            return LayoutTabs(out ignored);
         }
 
         private static Rectangle CloseRect(Rectangle tab)
@@ -149,7 +96,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         protected override void EnsureTabVisible(IDockContent content)
         {
-            Invalidate(); // the layout always scrolls to the active tab
+            Invalidate(); // every tab is always shown
         }
 
         protected override void OnRefreshChanges()
@@ -161,8 +108,7 @@ namespace WeifenLuo.WinFormsUI.Docking
         {
             Graphics g = e.Graphics;
             g.Clear(BackColor);
-            Rectangle listButton;
-            Rectangle[] rects = LayoutTabs(out listButton);
+            Rectangle[] rects = LayoutTabs();
             IDockContent active = DockPane.ActiveContent;
 
             // the line between the strip and the content
@@ -172,7 +118,6 @@ namespace WeifenLuo.WinFormsUI.Docking
             for (int i = 0; i < rects.Length; i++)
             {
                 Rectangle r = rects[i];
-                if (r.IsEmpty) continue;
                 IDockContent content = Tabs[i].Content;
                 bool selected = content == active;
 
@@ -197,24 +142,13 @@ namespace WeifenLuo.WinFormsUI.Docking
                     TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
 
                 if (HasCloseMark(i))
-                    DrawCloseMark(g, CloseRect(r), content.DockHandler.CloseButton, i == _hoverClose, selected);
-            }
-
-            if (!listButton.IsEmpty)
-            {
-                int cx = listButton.X + listButton.Width / 2, cy = listButton.Y + listButton.Height / 2;
-                g.FillPolygon(SystemBrushes.ControlText, new[] { new Point(cx - 4, cy - 2), new Point(cx + 5, cy - 2), new Point(cx, cy + 3) });
+                    DrawCloseMark(g, CloseRect(r), content.DockHandler.CloseButton, selected);
             }
         }
 
-        internal static void DrawCloseMark(Graphics g, Rectangle box, bool enabled, bool hot, bool strong)
+        internal static void DrawCloseMark(Graphics g, Rectangle box, bool enabled, bool strong)
         {
-            if (hot && enabled)
-            {
-                g.FillRectangle(SystemBrushes.ControlLight, box);
-                g.DrawRectangle(SystemPens.ControlDark, box.X, box.Y, box.Width - 1, box.Height - 1);
-            }
-            Color color = !enabled ? SystemColors.GrayText : (strong || hot ? SystemColors.ControlText : SystemColors.ControlDark);
+            Color color = !enabled ? SystemColors.GrayText : (strong ? SystemColors.ControlText : SystemColors.ControlDark);
             using (Pen pen = new Pen(color, 1.6f))
             {
                 SmoothingMode old = g.SmoothingMode;
@@ -256,93 +190,20 @@ namespace WeifenLuo.WinFormsUI.Docking
             ChangeSelection(delegate { TryCloseTab(index); });
         }
 
-        private void ShowTabList(Rectangle listButton)
-        {
-            ContextMenuStrip menu = new ContextMenuStrip();
-            menu.Font = Font;
-            for (int i = 0; i < Tabs.Count; i++)
-            {
-                IDockContent content = Tabs[i].Content;
-                ToolStripMenuItem item = new ToolStripMenuItem(content.DockHandler.TabText);
-                item.Checked = content == DockPane.ActiveContent;
-                item.Click += delegate
-                {
-                    if (DockPane.DisplayingContents.Contains(content))
-                        ChangeSelection(delegate { DockPane.ActiveContent = content; });
-                };
-                menu.Items.Add(item);
-            }
-            menu.Closed += delegate
-            {
-                if (IsHandleCreated && !IsDisposed) BeginInvoke(new MethodInvoker(menu.Dispose)); // after the item's Click
-                else menu.Dispose();
-            };
-            menu.Show(this, new Point(listButton.Right, listButton.Bottom), ToolStripDropDownDirection.BelowLeft);
-        }
-
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
-            {
-                Rectangle listButton;
-                LayoutTabs(out listButton);
-                if (listButton.Contains(e.Location))
-                {
-                    ShowTabList(listButton);
-                    return;
-                }
-                int close = HitTestClose(e.Location);
-                if (close >= 0)
-                {
-                    _pressedClose = close; // closed on mouse up, like a button
-                    return;
-                }
-            }
-            if (e.Button == MouseButtons.Middle)
-            {
-                int index = HitTest(e.Location);
-                if (index >= 0) CloseTab(index);
-                return;
-            }
-            ChangeSelection(delegate { base.OnMouseDown(e); }); // the base class selects the clicked tab
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            int pressed = _pressedClose;
-            _pressedClose = -1;
-            if (pressed >= 0 && e.Button == MouseButtons.Left)
-            {
-                if (HitTestClose(e.Location) == pressed)
-                    CloseTab(pressed);
-                _hoverClose = -1;
-                Invalidate();
-                return;
-            }
-            base.OnMouseUp(e); // right click shows the content's TabPageContextMenu, if any
+            int close = e.Button == MouseButtons.Left ? HitTestClose(e.Location) : -1;
+            if (close >= 0)
+                CloseTab(close);
+            else
+                ChangeSelection(delegate { base.OnMouseDown(e); }); // the base class selects the clicked tab
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            int hover = HitTestClose(e.Location);
-            if (hover != _hoverClose)
-            {
-                _hoverClose = hover;
-                Invalidate();
-            }
             // No drag-and-drop docking in this stand-in: the base class would start a docking drag here.
             if (e.Button != MouseButtons.Left)
                 base.OnMouseMove(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            base.OnMouseLeave(e);
-            if (_hoverClose != -1)
-            {
-                _hoverClose = -1;
-                Invalidate();
-            }
         }
     }
 }

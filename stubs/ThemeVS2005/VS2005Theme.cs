@@ -98,52 +98,23 @@ namespace WeifenLuo.WinFormsUI.Docking
             public Window(DockPanel panel, DockState state) : base(panel, state) { }
         }
 
-        /// <summary>The window an auto-hidden pane slides out in; the base class leaves the layout to the theme.</summary>
         private sealed class AutoHideWindow : DockPanel.AutoHideWindowControl
         {
             public AutoHideWindow(DockPanel panel) : base(panel) { }
-
-            protected override void OnLayout(LayoutEventArgs levent)
-            {
-                switch (DockState)
-                {
-                    case DockState.DockLeftAutoHide: m_splitter.Dock = DockStyle.Right; break;
-                    case DockState.DockRightAutoHide: m_splitter.Dock = DockStyle.Left; break;
-                    case DockState.DockTopAutoHide: m_splitter.Dock = DockStyle.Bottom; break;
-                    case DockState.DockBottomAutoHide: m_splitter.Dock = DockStyle.Top; break;
-                }
-                // only the active pane is shown, over the area next to the splitter
-                foreach (Control child in Controls)
-                {
-                    DockPane pane = child as DockPane;
-                    if (pane != null)
-                        pane.Bounds = pane == ActivePane ? DisplayingRectangle : Rectangle.Empty;
-                }
-                base.OnLayout(levent);
-            }
         }
 
-        /// <summary>Splitter of a dock window / auto-hide window: dragging resizes through the DockPanel.</summary>
+        /// <summary>Splitter of a dock window; the program docks only documents, so it never drags.</summary>
         private sealed class WindowSplitter : SplitterBase
         {
             private readonly ISplitterHost _host;
-            public WindowSplitter(ISplitterHost host) { _host = host; BackColor = SystemColors.Control; }
+            public WindowSplitter(ISplitterHost host) { _host = host; }
 
             protected override int SplitterSize
             {
-                get
-                {
-                    Measures measures = _host.DockPanel.Theme.Measures;
-                    return _host is DockPanel.AutoHideWindowControl ? measures.AutoHideSplitterSize : measures.SplitterSize;
-                }
+                get { return _host.DockPanel.Theme.Measures.SplitterSize; }
             }
 
-            protected override void StartDrag()
-            {
-                ISplitterDragSource source = _host as ISplitterDragSource;
-                if (source != null && Parent != null)
-                    _host.DockPanel.BeginDrag(source, Parent.RectangleToScreen(Bounds));
-            }
+            protected override void StartDrag() { }
         }
 
         /// <summary>Drag-and-drop docking is not offered: the outline draws nothing.</summary>
