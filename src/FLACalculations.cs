@@ -424,8 +424,8 @@ namespace FLACalculator
 
         /// <summary>
         /// Averages per-second frame rates written by CreateFrameRate. It walks from index 0 and
-        /// stops at the first record whose FrameRate is not positive. Seconds with no frames get
-        /// 0.1 so that this walk does not end early on them.
+        /// stops at the first record whose FrameRate is not positive, or at the end of the list.
+        /// Seconds with no frames get 0.1 so that this walk does not end early on them.
         /// </summary>
         private double ComputeAverageFrameRate()
         {
@@ -433,7 +433,7 @@ namespace FLACalculator
             double sumAvg = 0;
             MinFps = double.MaxValue;
             MaxFps = 0;
-            for (; latencyRecords[i].FrameRate > 0; i++)
+            for (; i < latencyRecords.Count && latencyRecords[i].FrameRate > 0; i++)
             {
                 sumAvg += latencyRecords[i].FrameRate;
                 if (MinFps > latencyRecords[i].FrameRate)
@@ -502,7 +502,10 @@ namespace FLACalculator
                     thisFrameNumb++;
                 else
                 {
-                    latencyRecords[prvAccuSecond].FrameRate = thisFrameNumb;
+                    // A very slow log lasts more seconds than it has records; those seconds are
+                    // not stored.
+                    if (prvAccuSecond < latencyRecords.Count)
+                        latencyRecords[prvAccuSecond].FrameRate = thisFrameNumb;
                     // The frame that crosses into the new second counts as its first frame.
                     thisFrameNumb = 1;
                     prvAccuSecond++;
@@ -510,7 +513,8 @@ namespace FLACalculator
                     // positive, so ComputeAverageFrameRate does not stop at them.
                     for (; accuSecond - prvAccuSecond > 0; prvAccuSecond++)
                     {
-                        latencyRecords[prvAccuSecond].FrameRate = 0.1;
+                        if (prvAccuSecond < latencyRecords.Count)
+                            latencyRecords[prvAccuSecond].FrameRate = 0.1;
                     }
                 }
             }
@@ -518,7 +522,7 @@ namespace FLACalculator
             // least half a second. For 30 frames in 0.6 s this stores 50. Shorter tails are
             // dropped.
             double k = accuTime - prvAccuSecond;
-            if (k >= 0.5) latencyRecords[prvAccuSecond].FrameRate = (int)(thisFrameNumb / k);
+            if (k >= 0.5 && prvAccuSecond < latencyRecords.Count) latencyRecords[prvAccuSecond].FrameRate = (int)(thisFrameNumb / k);
         }
         #endregion
 
@@ -952,11 +956,12 @@ namespace FLACalculator
                     if (secondLine)
                     {
                         items = line.Split(',');
-                        toolName = items[0];
+                        // The flag is the last item; a tool name such as "BF(4,1)" holds commas.
+                        toolName = string.Join(",", items, 0, items.Length - 1);
                         // Must be "True" or "False". A bad value comes back as the import error.
                         try
                         {
-                            ma3f = Boolean.Parse(items[1]);
+                            ma3f = Boolean.Parse(items[items.Length - 1]);
                         }
                         catch (Exception err)
                         {

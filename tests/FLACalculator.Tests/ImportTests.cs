@@ -87,6 +87,19 @@ namespace FLACalculator.Tests
         }
 
         [Fact]
+        public async Task VerySlowLogKeepsTheRatesItHasRecordsFor()
+        {
+            // One frame ends at 1.2 s and the second makes a 0.8 s tail: both records hold a rate.
+            FLACalculations calc = await Logs.Import("Frame,Time (ms)\n1,1200\n2,600\n");
+            Assert.Equal(new double[] { 1, 2 }, calc.latencyRecords.Select(r => r.FrameRate));
+            Assert.Equal(1.5, calc.AvgFps, 9);
+
+            // Three frames of 1.5 s last four and a half seconds.
+            calc = await Logs.Import("Frame,Time (ms)\n1,1500\n2,1500\n3,1500\n");
+            Assert.Equal(new[] { 1, 1, 0.1 }, calc.latencyRecords.Select(r => r.FrameRate));
+        }
+
+        [Fact]
         public async Task NewLogRefusesWhatItCannotImport()
         {
             string fcat = Logs.Write("Frame,Time (ms)\n1,30\n");
@@ -114,6 +127,11 @@ namespace FLACalculator.Tests
             Assert.Equal(new[] { 1, 2, 3, 4 }, reloaded.latencyRecords.Select(r => r.Frame));
             Assert.True(reloaded.MA3F);
             Assert.Equal("FRAPS", reloaded.TestTool.ToolName);
+
+            // A tool name with commas reads back whole.
+            FLACalculations battlefield = await Logs.Import("Frame time, CPU frame, GPU frame\n16.7,9.5,11.5\n");
+            Assert.True(await battlefield.AsyncSaveFlacLogFile(fileName, true));
+            Assert.Equal("BF(4,1)", (await Logs.Import(File.ReadAllText(fileName))).TestTool.ToolName);
         }
 
         [Fact]
