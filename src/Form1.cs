@@ -59,14 +59,17 @@ namespace FLACalculator
                 if(ev.Error!=null)
                     return;
 
-                // The version file is read line by line. Line 0 is the version, which must parse
-                // as a System.Version. Line 1 is the download link. Every later line is
-                // release-notes text.
-                var lines = ev.Result.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+                // The version file is read line by line, with either line ending. Line 0 is the
+                // version; an answer that does not start with a System.Version, such as an error
+                // page, skips the check like a download failure. Line 1 is the download link.
+                // Every later line is release-notes text.
+                var lines = ev.Result.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
                 if(lines==null)
                     return;
 
-                var newVersionAvailable = new Version(lines[0]);
+                Version newVersionAvailable;
+                if (!Version.TryParse(lines[0], out newVersionAvailable))
+                    return;
                 var actualVer = new Version(Assembly.GetExecutingAssembly().GetName().Version.ToString());
                 // Only a strictly newer published version opens the dialog. An equal version, or
                 // an older one, does nothing.

@@ -83,6 +83,12 @@ namespace FLACalculator.Tests
             {
                 posted.Add(() => d(state));
             }
+
+            // The download posts its result and then ends its operation.
+            public override void OperationCompleted()
+            {
+                posted.CompleteAdding();
+            }
         }
 
         static bool Listening(int port)
@@ -98,10 +104,24 @@ namespace FLACalculator.Tests
             }
         }
 
-        [Fact]
-        public void NewerVersionOnTheVendorSiteOpensTheDialogWithItsNotes()
+        static readonly string VendorSite = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/vendor-site"));
+
+        /// <summary>A copy of the vendor-site stand-in that serves the given version file.</summary>
+        static string SiteWithVersionFile(string text)
         {
-            string site = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/vendor-site"));
+            string site = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(site, "Windows/FLACalculator2/download"));
+            File.Copy(Path.Combine(VendorSite, "server.py"), Path.Combine(site, "server.py"));
+            File.WriteAllText(Path.Combine(site, "Windows/FLACalculator2/download/versionFLAC.txt"), text);
+            return site;
+        }
+
+        /// <summary>
+        /// Starts the program with the site as its web proxy and hands the update check its
+        /// answer. Gives the new-version dialog's link and notes, or null when none opened.
+        /// </summary>
+        static string[] CheckForUpdate(string site)
+        {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -109,31 +129,30 @@ namespace FLACalculator.Tests
             var server = Process.Start(new ProcessStartInfo("python3", "server.py " + port) { WorkingDirectory = site, UseShellExecute = false, RedirectStandardError = true });
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            string[] shown = null;
             try
             {
-                string notes = null, link = null;
-                Ui.Answer<frmNewVersionAvailable>(1, dialog =>
+                using (Ui.Answer<frmNewVersionAvailable>(1, dialog =>
                 {
-                    notes = dialog.whatNewsTextBox.Text;
-                    link = (string)dialog.downloadLinkLabel.Tag;
+                    shown = new[] { (string)dialog.downloadLinkLabel.Tag, dialog.whatNewsTextBox.Text };
                     return DialogResult.Cancel;
-                });
-                for (var watch = Stopwatch.StartNew(); !Listening(port) && watch.Elapsed.TotalSeconds < 10; Thread.Sleep(50)) { }
-                // The program gets the answer back on its own thread, as its message loop would
-                // hand it on; Mono's forms context would hand it to the thread of the first form.
-                var posted = new BlockingCollection<Action>();
-                SynchronizationContext.SetSynchronizationContext(new QueueContext(posted));
-                using (Ui.ShowForm1())
+                }))
                 {
-                    Action answer;
-                    for (var watch = Stopwatch.StartNew(); notes == null && watch.Elapsed.TotalSeconds < 20; Application.DoEvents())
-                        if (posted.TryTake(out answer, 20))
-                            answer();
+                    for (var watch = Stopwatch.StartNew(); !Listening(port) && watch.Elapsed.TotalSeconds < 10; Thread.Sleep(50)) { }
+                    // The program gets the answer back on its own thread, as its message loop would
+                    // hand it on; Mono's forms context would hand it to the thread of the first form.
+                    var posted = new BlockingCollection<Action>();
+                    SynchronizationContext.SetSynchronizationContext(new QueueContext(posted));
+                    using (Ui.ShowForm1())
+                    {
+                        Action answer;
+                        for (var watch = Stopwatch.StartNew(); !posted.IsCompleted && watch.Elapsed.TotalSeconds < 20; Application.DoEvents())
+                            if (posted.TryTake(out answer, 20))
+                                answer();
+                        Assert.True(posted.IsCompleted);
+                    }
                 }
-
-                string[] lines = File.ReadAllLines(Path.Combine(site, "Windows/FLACalculator2/download/versionFLAC.txt"));
-                Assert.Equal(lines[1], link);
-                Assert.StartsWith(lines[2] + Environment.NewLine + lines[3], notes);
+                return shown;
             }
             finally
             {
@@ -141,6 +160,25 @@ namespace FLACalculator.Tests
                 WebRequest.DefaultWebProxy = proxy;
                 server.Kill();
             }
+        }
+
+        [Fact]
+        public void NewerVersionOnTheVendorSiteOpensTheDialogWithItsNotes()
+        {
+            string[] lines = File.ReadAllLines(Path.Combine(VendorSite, "Windows/FLACalculator2/download/versionFLAC.txt"));
+            // The same file with Windows line endings reads the same.
+            foreach (string site in new[] { VendorSite, SiteWithVersionFile(string.Join("\r\n", lines)) })
+            {
+                string[] shown = CheckForUpdate(site);
+                Assert.Equal(lines[1], shown[0]);
+                Assert.StartsWith(lines[2] + Environment.NewLine + lines[3], shown[1]);
+            }
+        }
+
+        [Fact]
+        public void AnAnswerThatIsNoVersionFileOpensNoDialog()
+        {
+            Assert.Null(CheckForUpdate(SiteWithVersionFile("<html><body>Service unavailable</body></html>\n")));
         }
     }
 }

@@ -41,7 +41,7 @@ namespace FLACalculator.Tests
         /// Answers the next modal windows (message boxes, dialogs) once each is shown: handle
         /// gets the window and returns the result it is closed with.
         /// </summary>
-        public static void Answer<T>(int count, Func<T, DialogResult> handle) where T : Form
+        public static Timer Answer<T>(int count, Func<T, DialogResult> handle) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
@@ -54,6 +54,7 @@ namespace FLACalculator.Tests
                 box.DialogResult = handle(box);
             };
             timer.Start();
+            return timer;
         }
 
         public static void Answer(DialogResult result, int count = 1)
