@@ -163,7 +163,7 @@ namespace FLACalculator
             maxColumn.HeaderAlignment = StringAlignment.Far;
             maxColumn.HeaderText = "99th percentile";
             maxColumn.Name = "Column3";
-            maxColumn.Text = "#MAX{N3}";
+            maxColumn.Text = "#LAST{N3}";
             legend1.CellColumns.Add(symbolColumn);
             legend1.CellColumns.Add(nameColumn);
             legend1.CellColumns.Add(maxColumn);

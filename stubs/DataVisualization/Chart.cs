@@ -248,16 +248,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
 
         // The series' LegendText (or Name); with cell columns, their texts side by side, where
-        // "#LEGENDTEXT" is that text and "#MAX{N3}" the series' largest Y value.
+        // "#LEGENDTEXT" is that text and "#LAST{N3}" the series' last Y value.
         private string LegendLabel(Series s)
         {
             string legendText = s.LegendText != "" ? s.LegendText : s.Name;
             if (Legends.Count == 0 || Legends[0].CellColumns.Count == 0) return legendText;
-            double max = s.Points.Count == 0 ? 0 : s.Points.Max(p => p.YValues[0]);
+            double last = s.Points.Count == 0 ? 0 : s.Points[s.Points.Count - 1].YValues[0];
             IEnumerable<string> cells = Legends[0].CellColumns
                 .Where(c => c.ColumnType == LegendCellColumnType.Text)
                 .Select(c => Regex.Replace(c.Text.Replace("#LEGENDTEXT", legendText),
-                    @"#MAX(\{([^}]*)\})?", m => max.ToString(m.Groups[2].Value)));
+                    @"#LAST(\{([^}]*)\})?", m => last.ToString(m.Groups[2].Value)));
             return string.Join("    ", cells);
         }
 

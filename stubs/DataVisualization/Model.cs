@@ -297,7 +297,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ContentAlignment Alignment { get; set; }
         public StringAlignment HeaderAlignment { get; set; }
         public string HeaderText { get; set; }
-        // For a Text column: "#LEGENDTEXT" and "#MAX{N3}" are replaced per series.
+        // For a Text column: "#LEGENDTEXT" and "#LAST{N3}" are replaced per series.
         public string Text { get { return text; } set { Set(ref text, value ?? ""); } }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using FLACalculator.Properties;
@@ -122,6 +123,9 @@ namespace FLACalculator.Tests
             Chart chart = ChartOf("_chartPercentile");
             AssertValues(Enumerable.Range(1, 99).Select(p => p < 50 ? 1000 / 14.0 : 1000 / 34.0), chart.Series[1]);
             Assert.Equal("FPS", chart.ChartAreas[0].AxisY.Title);
+            // The legend's 99th-percentile column shows the value at 99, not the curve's top.
+            string legend = (string)typeof(Chart).GetMethod("LegendLabel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chart, new object[] { chart.Series[1] });
+            Assert.EndsWith((1000 / 34.0).ToString("N3"), legend);
         }
 
         [Fact]
