@@ -288,7 +288,7 @@ namespace FLACalculator
 
         public async Task AsyncComputeAverageFrameTime()
         {
-            Average = await Task.FromResult(CoumputeAverageFrameTime());
+            Average = await Task.FromResult(ComputeAverageFrameTime());
         }
 
         public async Task AsyncCreateSmoothedCurve(int floatingAverageWidth, int floatingAverageDepth)
@@ -296,9 +296,9 @@ namespace FLACalculator
             await Task.Run(() => CreateSmoothedCurve(floatingAverageWidth, floatingAverageDepth));
         }
 
-        public async Task AsyncComputeVariability(bool variabilityBaseSmoot)
+        public async Task AsyncComputeVariability(bool variabilityBaseSmooth)
         {
-            Variability = await Task.FromResult(ComputeVariability(variabilityBaseSmoot));
+            Variability = await Task.FromResult(ComputeVariability(variabilityBaseSmooth));
         }
 
         public async Task AsyncComputeStuttering()
@@ -405,7 +405,7 @@ namespace FLACalculator
         /// Also resets and refills MinFrameTime and MaxFrameTime, and sets TotalTime in seconds
         /// (sum of ms / 1000). An empty list gives 0/0, which is NaN for doubles.
         /// </summary>
-        private double CoumputeAverageFrameTime()
+        private double ComputeAverageFrameTime()
         {
             double avgFrameTime = 0;
             MinFrameTime = double.MaxValue;
@@ -446,10 +446,10 @@ namespace FLACalculator
 
         /// <summary>
         /// Root-mean-square distance of the smoothed curve from a base. The base is either the mean
-        /// of SmoothTime or Average, so Average must be computed first when variabilityBaseSmoot is
+        /// of SmoothTime or Average, so Average must be computed first when variabilityBaseSmooth is
         /// false.
         /// </summary>
-        private double ComputeVariability(bool variabilityBaseSmoot)
+        private double ComputeVariability(bool variabilityBaseSmooth)
         {
             double smoothestFrameTimeSum = 0;
             foreach (LatencyRecord latencyRecord in latencyRecords)
@@ -458,7 +458,7 @@ namespace FLACalculator
             }
 
             double smoothestFrameTimeAvg = smoothestFrameTimeSum / latencyRecords.Count;
-            double variabilityBase = variabilityBaseSmoot ? smoothestFrameTimeAvg : Average;
+            double variabilityBase = variabilityBaseSmooth ? smoothestFrameTimeAvg : Average;
             double variabilitySum = 0;
             foreach (LatencyRecord latencyRecord in latencyRecords)
             {
@@ -1170,7 +1170,7 @@ namespace FLACalculator
         private void SetFrameTimesFromBytes(byte[] buffer)
         {
             int frame = 1;
-            double frametTime = 0.0, smoothTime, fps;
+            double frameTime = 0.0, smoothTime, fps;
 
             string frameTimeText;
             // 31, 139, 8 are the gzip magic bytes followed by the deflate method byte.
@@ -1190,13 +1190,13 @@ namespace FLACalculator
                     else
                     {
                         var items = line.Split(',');
-                        frametTime = double.Parse(items[0], CultureInfo.InvariantCulture);
+                        frameTime = double.Parse(items[0], CultureInfo.InvariantCulture);
                         smoothTime = double.Parse(items[1], CultureInfo.InvariantCulture);
                         fps = double.Parse(items[2], CultureInfo.InvariantCulture);
                         // Adds to the existing TotalTime, and the whole sum is then divided by
                         // 1000 into seconds, so TotalTime should be 0 beforehand.
-                        this.TotalTime += frametTime;
-                        this.latencyRecords.Add(new LatencyRecord(frame, frametTime, smoothTime, fps));
+                        this.TotalTime += frameTime;
+                        this.latencyRecords.Add(new LatencyRecord(frame, frameTime, smoothTime, fps));
                         frame++;
                     }
                 }
