@@ -831,7 +831,7 @@ namespace FLACalculator
 
             string[] items = null;
             int frameNumber = 1;
-            double time = 0, timeSum = 0;
+            double time = 0;
             bool header = true;
 
             foreach (var line in textLines)
@@ -849,7 +849,6 @@ namespace FLACalculator
                     {
                         return err.Message + " Frame " + frameNumber + "\r\n";
                     }
-                    timeSum += time;
                     latencyRecords.Add(new LatencyRecord(frameNumber, time));
                     frameNumber++;
                 }
@@ -882,7 +881,7 @@ namespace FLACalculator
 
             string[] items = null;
             int frameNumber = 1;
-            double time = 0, timeSum = 0;
+            double time = 0;
             bool header = true;
             int msBetweenPresentsItem = 0;
 
@@ -908,7 +907,6 @@ namespace FLACalculator
                         if (items[0] == pmProcess)
                         {
                             time = double.Parse(items[msBetweenPresentsItem], CultureInfo.InvariantCulture);
-                            timeSum += time;
                             latencyRecords.Add(new LatencyRecord(frameNumber, time));
                             frameNumber++;
                         }
