@@ -70,7 +70,7 @@ namespace FLACalculator
                 Version newVersionAvailable;
                 if (!Version.TryParse(lines[0], out newVersionAvailable))
                     return;
-                var actualVer = new Version(Assembly.GetExecutingAssembly().GetName().Version.ToString());
+                var actualVer = Assembly.GetExecutingAssembly().GetName().Version;
                 // Only a strictly newer published version opens the dialog. An equal version, or
                 // an older one, does nothing.
                 if (actualVer.CompareTo(newVersionAvailable) < 0)
@@ -711,7 +711,7 @@ namespace FLACalculator
                     var f = new frmTest(frm.GpuName)
                     {
                         flaCalculations = frm.flaCalculations.Copy(),
-                        IdTest = NewIdTest() + 1, 
+                        IdTest = MaxIdTest() + 1, 
                         GpuColor = Global.GetRandomColor()
                     };
                     f.Show(dockPanelMain);
@@ -727,7 +727,7 @@ namespace FLACalculator
         /// Returns the largest IdTest among docked frmTest windows, or 0 when none are docked.
         /// Other dock content types are ignored.
         /// </summary>
-        int NewIdTest()
+        int MaxIdTest()
         {
             int last = 0;
             foreach (IDockContent c in dockPanelMain.Contents)
